@@ -1,0 +1,405 @@
+namespace ASP {
+    using System.Collections;
+    using System.Web;
+    using System.Web.Caching;
+    using System.Web.Profile;
+    using System.Web.Security;
+    using System.Web.SessionState;
+    using System.Web.UI;
+    using System.Web.UI.HtmlControls;
+    using System.Web.UI.WebControls;
+    using System.Web.UI.WebControls.WebParts;
+    
+    
+    [System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]
+    public class SimpleReport_aspx : ASPNET.StarterKit.Reports.Simple, System.Web.SessionState.IRequiresSessionState {
+        
+        private System.Web.UI.WebControls.TableItemStyle __control2;
+        
+        private System.Web.UI.WebControls.TableItemStyle __control5;
+        
+        private System.Web.UI.WebControls.TableItemStyle __control6;
+        
+        private System.Web.UI.WebControls.BoundColumn __control4;
+        
+        private System.Web.UI.WebControls.TableItemStyle __control8;
+        
+        private System.Web.UI.WebControls.TableItemStyle __control9;
+        
+        private System.Web.UI.WebControls.BoundColumn __control7;
+        
+        private System.Web.UI.WebControls.TableItemStyle __control11;
+        
+        private System.Web.UI.WebControls.TableItemStyle __control12;
+        
+        private System.Web.UI.WebControls.BoundColumn __control10;
+        
+        private System.Web.UI.WebControls.TableItemStyle __control14;
+        
+        private System.Web.UI.WebControls.TableItemStyle __control15;
+        
+        private System.Web.UI.WebControls.BoundColumn __control13;
+        
+        private System.Web.UI.WebControls.TableItemStyle __control17;
+        
+        private System.Web.UI.WebControls.TableItemStyle __control18;
+        
+        private System.Web.UI.WebControls.BoundColumn __control16;
+        
+        private System.Web.UI.WebControls.DataGridColumnCollection __control3;
+        
+        protected System.Web.UI.HtmlControls.HtmlForm Simple;
+        
+        private static object __stringResource;
+        
+        private static System.Collections.ArrayList __fileDependencies;
+        
+        private static bool __initialized = false;
+        
+        public SimpleReport_aspx() {
+            // The string resource and dependency list are static and shared by every instance.
+            // They are filled only by the first instance created; later instances reuse them.
+            if ((__initialized == false)) {
+                __stringResource = System.Runtime.CompilerServices.RuntimeHelpers.GetObjectValue(System.Web.UI.TemplateControl.ReadStringResource(typeof(SimpleReport_aspx)));
+                System.Collections.ArrayList dependencies = new System.Collections.ArrayList();
+                dependencies.Add("c:\\windows\\microsoft.net\\framework\\v1.1.4322\\Temporary ASP.NET Files\\reports\\__ghasp\\4a526145" +
+                        "\\SimpleReport.aspx");
+                __fileDependencies = dependencies;
+                __initialized = true;
+            }
+            // Set on every request, not only the first, because the timeout belongs to the current
+            // request's server context.
+            this.Server.ScriptTimeout = 30000000;
+        }
+        
+        /// <summary>
+        /// Returning false means handlers are not hooked up by method name, so Page_Load-style
+        /// methods in the base class run only if they are wired explicitly.
+        /// </summary>
+        protected override bool SupportAutoEvents {
+            get {
+                return false;
+            }
+        }
+        
+        /// <summary>
+        /// The cast fails if the application instance is not a Global_asax.
+        /// </summary>
+        protected global::Global_asax ApplicationInstance {
+            get {
+                return ((global::Global_asax)(this.Context.ApplicationInstance));
+            }
+        }
+
+        /// <summary>
+        /// Relative URLs in the page, such as images/spacer.gif and scripts.js, resolve against
+        /// this directory.
+        /// </summary>
+        public override string TemplateSourceDirectory {
+            get {
+                return "/Reports";
+            }
+        }
+        
+        /// <summary>
+        /// Starts hidden. Something outside this file must set Visible for the "Disable Paging"
+        /// link to show.
+        /// </summary>
+        private System.Web.UI.Control __BuildControlPagingButton() {
+            System.Web.UI.WebControls.LinkButton __ctrl;
+            __ctrl = new System.Web.UI.WebControls.LinkButton();
+            this.PagingButton = __ctrl;
+            __ctrl.ID = "PagingButton";
+            __ctrl.CssClass = "printbutton";
+            __ctrl.Visible = false;
+            global::System.Web.UI.IParserAccessor __parser = ((global::System.Web.UI.IParserAccessor)(__ctrl));
+            __parser.AddParsedSubObject(new System.Web.UI.LiteralControl("Disable Paging"));
+            return __ctrl;
+        }
+        
+        /// <summary>
+        /// The link runs the script function Print, which is expected to come from scripts.js
+        /// included in the page head. It starts hidden like the paging link.
+        /// </summary>
+        private System.Web.UI.Control __BuildControlPrintButton() {
+            System.Web.UI.WebControls.HyperLink __ctrl;
+            __ctrl = new System.Web.UI.WebControls.HyperLink();
+            this.PrintButton = __ctrl;
+            __ctrl.ID = "PrintButton";
+            __ctrl.NavigateUrl = "javascript:Print()";
+            __ctrl.CssClass = "printbutton";
+            __ctrl.Visible = false;
+            global::System.Web.UI.IParserAccessor __parser = ((global::System.Web.UI.IParserAccessor)(__ctrl));
+            __parser.AddParsedSubObject(new System.Web.UI.LiteralControl("Print"));
+            return __ctrl;
+        }
+        
+        private void __BuildControl__control2(System.Web.UI.WebControls.TableItemStyle __ctrl) {
+            __ctrl.CssClass = "Content";
+        }
+        
+        private void __BuildControl__control5(System.Web.UI.WebControls.TableItemStyle __ctrl) {
+            __ctrl.CssClass = "CategoryHeader";
+        }
+        
+        private void __BuildControl__control6(System.Web.UI.WebControls.TableItemStyle __ctrl) {
+            __ctrl.CssClass = "ItemStyle";
+        }
+        
+        /// <summary>
+        /// Company column: it binds CompanyName and sorts on it, with a CategoryHeader header and
+        /// ItemStyle cells.
+        /// </summary>
+        private void __BuildControl__control4() {
+            ASP.SimpleReport_aspx __ctrl = this;
+            System.Web.UI.WebControls.BoundColumn __column;
+            __column = new System.Web.UI.WebControls.BoundColumn();
+            this.__control4 = __column;
+            __column.DataField = "CompanyName";
+            __column.SortExpression = "CompanyName";
+            __column.HeaderText = "Company";
+            __ctrl.__BuildControl__control5(__column.HeaderStyle);
+            __ctrl.__BuildControl__control6(__column.ItemStyle);
+        }
+        
+        private void __BuildControl__control8(System.Web.UI.WebControls.TableItemStyle __ctrl) {
+            __ctrl.CssClass = "CategoryHeader";
+        }
+        
+        private void __BuildControl__control9(System.Web.UI.WebControls.TableItemStyle __ctrl) {
+            __ctrl.CssClass = "ItemStyle";
+        }
+        
+        /// <summary>
+        /// Contact column bound to and sorted on ContactName.
+        /// </summary>
+        private void __BuildControl__control7() {
+            ASP.SimpleReport_aspx __ctrl = this;
+            System.Web.UI.WebControls.BoundColumn __column;
+            __column = new System.Web.UI.WebControls.BoundColumn();
+            this.__control7 = __column;
+            __column.DataField = "ContactName";
+            __column.SortExpression = "ContactName";
+            __column.HeaderText = "Contact";
+            __ctrl.__BuildControl__control8(__column.HeaderStyle);
+            __ctrl.__BuildControl__control9(__column.ItemStyle);
+        }
+        
+        private void __BuildControl__control11(System.Web.UI.WebControls.TableItemStyle __ctrl) {
+            __ctrl.CssClass = "CategoryHeader";
+        }
+        
+        private void __BuildControl__control12(System.Web.UI.WebControls.TableItemStyle __ctrl) {
+            __ctrl.CssClass = "ItemStyle";
+        }
+        
+        /// <summary>
+        /// Title column bound to and sorted on ContactTitle.
+        /// </summary>
+        private void __BuildControl__control10() {
+            ASP.SimpleReport_aspx __ctrl = this;
+            System.Web.UI.WebControls.BoundColumn __column;
+            __column = new System.Web.UI.WebControls.BoundColumn();
+            this.__control10 = __column;
+            __column.DataField = "ContactTitle";
+            __column.SortExpression = "ContactTitle";
+            __column.HeaderText = "Title";
+            __ctrl.__BuildControl__control11(__column.HeaderStyle);
+            __ctrl.__BuildControl__control12(__column.ItemStyle);
+        }
+        
+        private void __BuildControl__control14(System.Web.UI.WebControls.TableItemStyle __ctrl) {
+            __ctrl.CssClass = "CategoryHeader";
+        }
+        
+        private void __BuildControl__control15(System.Web.UI.WebControls.TableItemStyle __ctrl) {
+            __ctrl.CssClass = "ItemStyle";
+        }
+        
+        /// <summary>
+        /// Telephone column bound to and sorted on Phone.
+        /// </summary>
+        private void __BuildControl__control13() {
+            ASP.SimpleReport_aspx __ctrl = this;
+            System.Web.UI.WebControls.BoundColumn __column;
+            __column = new System.Web.UI.WebControls.BoundColumn();
+            this.__control13 = __column;
+            __column.DataField = "Phone";
+            __column.SortExpression = "Phone";
+            __column.HeaderText = "Telephone";
+            __ctrl.__BuildControl__control14(__column.HeaderStyle);
+            __ctrl.__BuildControl__control15(__column.ItemStyle);
+        }
+        
+        private void __BuildControl__control17(System.Web.UI.WebControls.TableItemStyle __ctrl) {
+            __ctrl.CssClass = "CategoryHeader";
+        }
+        
+        private void __BuildControl__control18(System.Web.UI.WebControls.TableItemStyle __ctrl) {
+            __ctrl.CssClass = "ItemStyle";
+        }
+        
+        /// <summary>
+        /// City column bound to and sorted on City.
+        /// </summary>
+        private void __BuildControl__control16() {
+            ASP.SimpleReport_aspx __ctrl = this;
+            System.Web.UI.WebControls.BoundColumn __column;
+            __column = new System.Web.UI.WebControls.BoundColumn();
+            this.__control16 = __column;
+            __column.DataField = "City";
+            __column.SortExpression = "City";
+            __column.HeaderText = "City";
+            __ctrl.__BuildControl__control17(__column.HeaderStyle);
+            __ctrl.__BuildControl__control18(__column.ItemStyle);
+        }
+        
+        /// <summary>
+        /// Each column is built and then added in turn. Changing the order of the Add calls changes
+        /// the left-to-right order of the table.
+        /// </summary>
+        private void __BuildControl__control3(System.Web.UI.WebControls.DataGridColumnCollection __ctrl) {
+            ASP.SimpleReport_aspx __parser = this;
+            __parser.__BuildControl__control4();
+            __ctrl.Add(this.__control4);
+            __parser.__BuildControl__control7();
+            __ctrl.Add(this.__control7);
+            __parser.__BuildControl__control10();
+            __ctrl.Add(this.__control10);
+            __parser.__BuildControl__control13();
+            __ctrl.Add(this.__control13);
+            __parser.__BuildControl__control16();
+            __ctrl.Add(this.__control16);
+        }
+        
+        /// <summary>
+        /// The grid has paging on with 20 rows per page and sorting on. Each column's
+        /// SortExpression is the same as its DataField, so a sort request names a field from the
+        /// bound data. With AutoGenerateColumns off, only the five columns added in
+        /// __BuildControl__control3 appear, even if the data holds more fields.
+        /// </summary>
+        private System.Web.UI.Control __BuildControlCustomerGrid() {
+            ASP.SimpleReport_aspx __ctrl;
+            __ctrl = ((ASP.SimpleReport_aspx)(this));
+            System.Web.UI.WebControls.DataGrid __ctrl1;
+            __ctrl1 = new System.Web.UI.WebControls.DataGrid();
+            this.CustomerGrid = __ctrl1;
+            __ctrl1.ID = "CustomerGrid";
+            __ctrl1.AlternatingItemStyle.CssClass = "Content";
+            __ctrl1.AutoGenerateColumns = false;
+            __ctrl1.BorderWidth = System.Web.UI.WebControls.Unit.Parse("0px", System.Globalization.CultureInfo.InvariantCulture);
+            __ctrl1.GridLines = System.Web.UI.WebControls.GridLines.None;
+            __ctrl1.Width = System.Web.UI.WebControls.Unit.Parse("100%", System.Globalization.CultureInfo.InvariantCulture);
+            __ctrl1.AllowSorting = true;
+            __ctrl1.AllowPaging = true;
+            __ctrl1.PageSize = 20;
+            __ctrl1.CellPadding = 5;
+            // Sets AlternatingItemStyle.CssClass to "Content", the same value assigned just above,
+            // so removing either line leaves the other in effect.
+            __ctrl.__BuildControl__control2(__ctrl1.AlternatingItemStyle);
+            // Adds the columns in display order: Company, Contact, Title, Telephone, City.
+            __ctrl.__BuildControl__control3(__ctrl1.Columns);
+            return __ctrl1;
+        }
+        
+        /// <summary>
+        /// The form's children are the resource literal, the paging link, a spacing literal, the
+        /// print link, closing table markup, the grid and then final markup. The literals open and
+        /// close table cells around the controls, so moving a control without its neighbouring
+        /// literals breaks the HTML nesting.
+        /// </summary>
+        private System.Web.UI.Control __BuildControlSimple() {
+            ASP.SimpleReport_aspx __ctrl = this;
+            System.Web.UI.HtmlControls.HtmlForm __ctrl1;
+            __ctrl1 = new System.Web.UI.HtmlControls.HtmlForm();
+            this.Simple = __ctrl1;
+            __ctrl1.ID = "Simple";
+            __ctrl1.Method = "post";
+            global::System.Web.UI.IParserAccessor __parser = ((global::System.Web.UI.IParserAccessor)(__ctrl1));
+            // Emits the first 420 characters of the page's string resource, the markup that comes
+            // before the paging link.
+            __parser.AddParsedSubObject(this.CreateResourceBasedLiteralControl(0, 420, true));
+            __ctrl.__BuildControlPagingButton();
+            __parser.AddParsedSubObject(this.PagingButton);
+            __parser.AddParsedSubObject(new System.Web.UI.LiteralControl("&nbsp;&nbsp; \r\n\t\t\t\t\t\t\t\t\t&nbsp;"));
+            __ctrl.__BuildControlPrintButton();
+            __parser.AddParsedSubObject(this.PrintButton);
+            __parser.AddParsedSubObject(new System.Web.UI.LiteralControl(@"</td>
+								<td width=""20""></td>
+							</tr>
+							<tr>
+								<td colspan=""4""><img src=""images/spacer.gif"" width=""20"" height=""20""></td>
+							</tr>
+						</table>
+					</td>
+				</tr>
+				<tr>
+					<td width=""20""></td>
+					<td>
+						"));
+            // Builds the grid and stores it in CustomerGrid before adding it, so base-class code
+            // that uses CustomerGrid sees the same instance that is rendered.
+            __ctrl.__BuildControlCustomerGrid();
+            __parser.AddParsedSubObject(this.CustomerGrid);
+            __parser.AddParsedSubObject(new System.Web.UI.LiteralControl("\r\n\t\t\t\t\t</td>\r\n\t\t\t\t\t<td width=\"20\"></td>\r\n\t\t\t\t</tr>\r\n\t\t\t</table>\r\n\t\t"));
+            return __ctrl1;
+        }
+        
+        private void __BuildControlTree(System.Web.UI.Control __ctrl) {
+            ASP.SimpleReport_aspx __parser = this;
+            __parser.__BuildControlSimple();
+            global::System.Web.UI.IParserAccessor __parser1 = ((global::System.Web.UI.IParserAccessor)(__ctrl));
+            __parser1.AddParsedSubObject(this.Simple);
+            // Replaces normal child rendering with __Render__control1, which writes the
+            // surrounding HTML and then renders the form inside the body.
+            __ctrl.SetRenderMethodDelegate(new System.Web.UI.RenderMethod(this.__Render__control1));
+        }
+        
+        /// <summary>
+        /// Writes the page shell around the form. The style sheet link comes from _styleSheet on
+        /// the base class and is written as it stands, so that field decides which style sheet the
+        /// report uses.
+        /// </summary>
+        private void __Render__control1(System.Web.UI.HtmlTextWriter __output, System.Web.UI.Control parameterContainer) {
+            __output.Write(@"
+<!DOCTYPE HTML PUBLIC ""-//W3C//DTD HTML 4.0 Transitional//EN"" >
+<html>
+	<head>
+		<title>Simple Report</title>
+		<meta content=""http://schemas.microsoft.com/intellisense/ie5"" name=""vs_targetSchema"">
+		<link href=""");
+            __output.Write(this._styleSheet);
+            __output.Write("\" type=text/css rel=stylesheet>\r\n\t\t<script src=\"scripts.js\"></script>\r\n\t</head>\r\n\t<body class=" +
+                    "\"Report\" leftMargin=\"0\" topMargin=\"0\" marginwidth=\"0\" marginheight=\"0\">\r\n\t\t");
+            // The form is the only child added to the page in __BuildControlTree, so Controls[0]
+            // is that form. Adding any control to the page ahead of it would render the wrong
+            // control here.
+            parameterContainer.Controls[0].RenderControl(__output);
+            __output.Write("\r\n\t</body>\r\n</html>\r\n");
+        }
+        
+        protected override void FrameworkInitialize() {
+            ASP.SimpleReport_aspx __ctrl = this;
+            // The length 420 must match the span read by CreateResourceBasedLiteralControl(0, 420,
+            // true) in __BuildControlSimple. A shorter pointer leaves that literal reaching past
+            // the registered range.
+            __ctrl.SetStringResourcePointer(__stringResource, 420);
+            // Builds the whole control tree before the file dependencies and the view state MAC
+            // are set. The tree then exists when the rest of the page lifecycle runs.
+            __ctrl.__BuildControlTree(__ctrl);
+            this.FileDependencies = __fileDependencies;
+            // View state is signed, so a tampered view state on postback is rejected.
+            this.EnableViewStateMac = true;
+            // Asks ASP.NET to validate request input when the request values are read, so
+            // markup-like posted values raise an error instead of reaching the page.
+            this.Request.ValidateInput();
+        }
+        
+        /// <summary>
+        /// Must stay the same for a given page type, because view state validation depends on it.
+        /// </summary>
+        public override int GetTypeHashCode() {
+            return -1011770906;
+        }
+    }
+}
