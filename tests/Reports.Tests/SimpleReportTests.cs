@@ -50,10 +50,10 @@ namespace Reports.Tests {
             return rows;
         }
 
-        private static List<string> Cities(List<string[]> rows, int start, int count) {
+        private static List<string> Cities(List<string[]> rows) {
             List<string> cities = new List<string>();
-            for (int i = start; i < start + count; i++) {
-                cities.Add(rows[i][4]);
+            foreach (string[] row in rows) {
+                cities.Add(row[4]);
             }
             return cities;
         }
@@ -76,14 +76,14 @@ namespace Reports.Tests {
 
         [Fact]
         public void SortOrdersByTheFieldAndKeepsTheOrderWhilePagingAndWithoutPaging() {
-            List<string> sorted = Cities(this.customers, 0, this.customers.Count);
+            List<string> sorted = Cities(this.customers);
             sorted.Sort(StringComparer.Ordinal);
             string page = this.host.Click(this.View(), "City");
-            Assert.Equal(sorted.GetRange(0, 20), Cities(Rows(page), 0, 20));
+            Assert.Equal(sorted.GetRange(0, 20), Cities(Rows(page)));
             page = this.host.Click(page, "&gt;");
-            Assert.Equal(sorted.GetRange(20, sorted.Count - 20), Cities(Rows(page), 0, sorted.Count - 20));
+            Assert.Equal(sorted.GetRange(20, sorted.Count - 20), Cities(Rows(page)));
             page = this.host.Click(page, "Disable Paging");
-            Assert.Equal(sorted, Cities(Rows(page), 0, sorted.Count));
+            Assert.Equal(sorted, Cities(Rows(page)));
         }
 
         [Fact]
