@@ -60,7 +60,7 @@ namespace ASP {
             // The string resource and dependency list are static and shared by every instance.
             // They are filled only by the first instance created; later instances reuse them.
             if ((__initialized == false)) {
-                __stringResource = System.Runtime.CompilerServices.RuntimeHelpers.GetObjectValue(System.Web.UI.TemplateControl.ReadStringResource(typeof(SimpleReport_aspx)));
+                __stringResource = System.Web.UI.TemplateControl.ReadStringResource(typeof(SimpleReport_aspx));
                 System.Collections.ArrayList dependencies = new System.Collections.ArrayList();
                 dependencies.Add("c:\\windows\\microsoft.net\\framework\\v1.1.4322\\Temporary ASP.NET Files\\reports\\__ghasp\\4a526145" +
                         "\\SimpleReport.aspx");
@@ -151,15 +151,14 @@ namespace ASP {
         /// ItemStyle cells.
         /// </summary>
         private void __BuildControl__control4() {
-            ASP.SimpleReport_aspx __ctrl = this;
             System.Web.UI.WebControls.BoundColumn __column;
             __column = new System.Web.UI.WebControls.BoundColumn();
             this.__control4 = __column;
             __column.DataField = "CompanyName";
             __column.SortExpression = "CompanyName";
             __column.HeaderText = "Company";
-            __ctrl.__BuildControl__control5(__column.HeaderStyle);
-            __ctrl.__BuildControl__control6(__column.ItemStyle);
+            this.__BuildControl__control5(__column.HeaderStyle);
+            this.__BuildControl__control6(__column.ItemStyle);
         }
         
         private void __BuildControl__control8(System.Web.UI.WebControls.TableItemStyle __ctrl) {
@@ -174,15 +173,14 @@ namespace ASP {
         /// Contact column bound to and sorted on ContactName.
         /// </summary>
         private void __BuildControl__control7() {
-            ASP.SimpleReport_aspx __ctrl = this;
             System.Web.UI.WebControls.BoundColumn __column;
             __column = new System.Web.UI.WebControls.BoundColumn();
             this.__control7 = __column;
             __column.DataField = "ContactName";
             __column.SortExpression = "ContactName";
             __column.HeaderText = "Contact";
-            __ctrl.__BuildControl__control8(__column.HeaderStyle);
-            __ctrl.__BuildControl__control9(__column.ItemStyle);
+            this.__BuildControl__control8(__column.HeaderStyle);
+            this.__BuildControl__control9(__column.ItemStyle);
         }
         
         private void __BuildControl__control11(System.Web.UI.WebControls.TableItemStyle __ctrl) {
@@ -197,15 +195,14 @@ namespace ASP {
         /// Title column bound to and sorted on ContactTitle.
         /// </summary>
         private void __BuildControl__control10() {
-            ASP.SimpleReport_aspx __ctrl = this;
             System.Web.UI.WebControls.BoundColumn __column;
             __column = new System.Web.UI.WebControls.BoundColumn();
             this.__control10 = __column;
             __column.DataField = "ContactTitle";
             __column.SortExpression = "ContactTitle";
             __column.HeaderText = "Title";
-            __ctrl.__BuildControl__control11(__column.HeaderStyle);
-            __ctrl.__BuildControl__control12(__column.ItemStyle);
+            this.__BuildControl__control11(__column.HeaderStyle);
+            this.__BuildControl__control12(__column.ItemStyle);
         }
         
         private void __BuildControl__control14(System.Web.UI.WebControls.TableItemStyle __ctrl) {
@@ -220,15 +217,14 @@ namespace ASP {
         /// Telephone column bound to and sorted on Phone.
         /// </summary>
         private void __BuildControl__control13() {
-            ASP.SimpleReport_aspx __ctrl = this;
             System.Web.UI.WebControls.BoundColumn __column;
             __column = new System.Web.UI.WebControls.BoundColumn();
             this.__control13 = __column;
             __column.DataField = "Phone";
             __column.SortExpression = "Phone";
             __column.HeaderText = "Telephone";
-            __ctrl.__BuildControl__control14(__column.HeaderStyle);
-            __ctrl.__BuildControl__control15(__column.ItemStyle);
+            this.__BuildControl__control14(__column.HeaderStyle);
+            this.__BuildControl__control15(__column.ItemStyle);
         }
         
         private void __BuildControl__control17(System.Web.UI.WebControls.TableItemStyle __ctrl) {
@@ -243,15 +239,14 @@ namespace ASP {
         /// City column bound to and sorted on City.
         /// </summary>
         private void __BuildControl__control16() {
-            ASP.SimpleReport_aspx __ctrl = this;
             System.Web.UI.WebControls.BoundColumn __column;
             __column = new System.Web.UI.WebControls.BoundColumn();
             this.__control16 = __column;
             __column.DataField = "City";
             __column.SortExpression = "City";
             __column.HeaderText = "City";
-            __ctrl.__BuildControl__control17(__column.HeaderStyle);
-            __ctrl.__BuildControl__control18(__column.ItemStyle);
+            this.__BuildControl__control17(__column.HeaderStyle);
+            this.__BuildControl__control18(__column.ItemStyle);
         }
         
         /// <summary>
@@ -259,16 +254,15 @@ namespace ASP {
         /// the left-to-right order of the table.
         /// </summary>
         private void __BuildControl__control3(System.Web.UI.WebControls.DataGridColumnCollection __ctrl) {
-            ASP.SimpleReport_aspx __parser = this;
-            __parser.__BuildControl__control4();
+            this.__BuildControl__control4();
             __ctrl.Add(this.__control4);
-            __parser.__BuildControl__control7();
+            this.__BuildControl__control7();
             __ctrl.Add(this.__control7);
-            __parser.__BuildControl__control10();
+            this.__BuildControl__control10();
             __ctrl.Add(this.__control10);
-            __parser.__BuildControl__control13();
+            this.__BuildControl__control13();
             __ctrl.Add(this.__control13);
-            __parser.__BuildControl__control16();
+            this.__BuildControl__control16();
             __ctrl.Add(this.__control16);
         }
         
@@ -279,27 +273,25 @@ namespace ASP {
         /// __BuildControl__control3 appear, even if the data holds more fields.
         /// </summary>
         private System.Web.UI.Control __BuildControlCustomerGrid() {
-            ASP.SimpleReport_aspx __ctrl;
-            __ctrl = ((ASP.SimpleReport_aspx)(this));
-            System.Web.UI.WebControls.DataGrid __ctrl1;
-            __ctrl1 = new System.Web.UI.WebControls.DataGrid();
-            this.CustomerGrid = __ctrl1;
-            __ctrl1.ID = "CustomerGrid";
-            __ctrl1.AlternatingItemStyle.CssClass = "Content";
-            __ctrl1.AutoGenerateColumns = false;
-            __ctrl1.BorderWidth = System.Web.UI.WebControls.Unit.Parse("0px", System.Globalization.CultureInfo.InvariantCulture);
-            __ctrl1.GridLines = System.Web.UI.WebControls.GridLines.None;
-            __ctrl1.Width = System.Web.UI.WebControls.Unit.Parse("100%", System.Globalization.CultureInfo.InvariantCulture);
-            __ctrl1.AllowSorting = true;
-            __ctrl1.AllowPaging = true;
-            __ctrl1.PageSize = 20;
-            __ctrl1.CellPadding = 5;
+            System.Web.UI.WebControls.DataGrid __ctrl;
+            __ctrl = new System.Web.UI.WebControls.DataGrid();
+            this.CustomerGrid = __ctrl;
+            __ctrl.ID = "CustomerGrid";
+            __ctrl.AlternatingItemStyle.CssClass = "Content";
+            __ctrl.AutoGenerateColumns = false;
+            __ctrl.BorderWidth = System.Web.UI.WebControls.Unit.Parse("0px", System.Globalization.CultureInfo.InvariantCulture);
+            __ctrl.GridLines = System.Web.UI.WebControls.GridLines.None;
+            __ctrl.Width = System.Web.UI.WebControls.Unit.Parse("100%", System.Globalization.CultureInfo.InvariantCulture);
+            __ctrl.AllowSorting = true;
+            __ctrl.AllowPaging = true;
+            __ctrl.PageSize = 20;
+            __ctrl.CellPadding = 5;
             // Sets AlternatingItemStyle.CssClass to "Content", the same value assigned just above,
             // so removing either line leaves the other in effect.
-            __ctrl.__BuildControl__control2(__ctrl1.AlternatingItemStyle);
+            this.__BuildControl__control2(__ctrl.AlternatingItemStyle);
             // Adds the columns in display order: Company, Contact, Title, Telephone, City.
-            __ctrl.__BuildControl__control3(__ctrl1.Columns);
-            return __ctrl1;
+            this.__BuildControl__control3(__ctrl.Columns);
+            return __ctrl;
         }
         
         /// <summary>
@@ -309,20 +301,19 @@ namespace ASP {
         /// literals breaks the HTML nesting.
         /// </summary>
         private System.Web.UI.Control __BuildControlSimple() {
-            ASP.SimpleReport_aspx __ctrl = this;
-            System.Web.UI.HtmlControls.HtmlForm __ctrl1;
-            __ctrl1 = new System.Web.UI.HtmlControls.HtmlForm();
-            this.Simple = __ctrl1;
-            __ctrl1.ID = "Simple";
-            __ctrl1.Method = "post";
-            global::System.Web.UI.IParserAccessor __parser = ((global::System.Web.UI.IParserAccessor)(__ctrl1));
+            System.Web.UI.HtmlControls.HtmlForm __ctrl;
+            __ctrl = new System.Web.UI.HtmlControls.HtmlForm();
+            this.Simple = __ctrl;
+            __ctrl.ID = "Simple";
+            __ctrl.Method = "post";
+            global::System.Web.UI.IParserAccessor __parser = ((global::System.Web.UI.IParserAccessor)(__ctrl));
             // Emits the first 420 characters of the page's string resource, the markup that comes
             // before the paging link.
             __parser.AddParsedSubObject(this.CreateResourceBasedLiteralControl(0, 420, true));
-            __ctrl.__BuildControlPagingButton();
+            this.__BuildControlPagingButton();
             __parser.AddParsedSubObject(this.PagingButton);
             __parser.AddParsedSubObject(new System.Web.UI.LiteralControl("&nbsp;&nbsp; \r\n\t\t\t\t\t\t\t\t\t&nbsp;"));
-            __ctrl.__BuildControlPrintButton();
+            this.__BuildControlPrintButton();
             __parser.AddParsedSubObject(this.PrintButton);
             __parser.AddParsedSubObject(new System.Web.UI.LiteralControl(@"</td>
 								<td width=""20""></td>
@@ -339,17 +330,16 @@ namespace ASP {
 						"));
             // Builds the grid and stores it in CustomerGrid before adding it, so base-class code
             // that uses CustomerGrid sees the same instance that is rendered.
-            __ctrl.__BuildControlCustomerGrid();
+            this.__BuildControlCustomerGrid();
             __parser.AddParsedSubObject(this.CustomerGrid);
             __parser.AddParsedSubObject(new System.Web.UI.LiteralControl("\r\n\t\t\t\t\t</td>\r\n\t\t\t\t\t<td width=\"20\"></td>\r\n\t\t\t\t</tr>\r\n\t\t\t</table>\r\n\t\t"));
-            return __ctrl1;
+            return __ctrl;
         }
         
         private void __BuildControlTree(System.Web.UI.Control __ctrl) {
-            ASP.SimpleReport_aspx __parser = this;
-            __parser.__BuildControlSimple();
-            global::System.Web.UI.IParserAccessor __parser1 = ((global::System.Web.UI.IParserAccessor)(__ctrl));
-            __parser1.AddParsedSubObject(this.Simple);
+            this.__BuildControlSimple();
+            global::System.Web.UI.IParserAccessor __parser = ((global::System.Web.UI.IParserAccessor)(__ctrl));
+            __parser.AddParsedSubObject(this.Simple);
             // Replaces normal child rendering with __Render__control1, which writes the
             // surrounding HTML and then renders the form inside the body.
             __ctrl.SetRenderMethodDelegate(new System.Web.UI.RenderMethod(this.__Render__control1));
@@ -379,14 +369,13 @@ namespace ASP {
         }
         
         protected override void FrameworkInitialize() {
-            ASP.SimpleReport_aspx __ctrl = this;
             // The length 420 must match the span read by CreateResourceBasedLiteralControl(0, 420,
             // true) in __BuildControlSimple. A shorter pointer leaves that literal reaching past
             // the registered range.
-            __ctrl.SetStringResourcePointer(__stringResource, 420);
+            this.SetStringResourcePointer(__stringResource, 420);
             // Builds the whole control tree before the file dependencies and the view state MAC
             // are set. The tree then exists when the rest of the page lifecycle runs.
-            __ctrl.__BuildControlTree(__ctrl);
+            this.__BuildControlTree(this);
             this.FileDependencies = __fileDependencies;
             // View state is signed, so a tampered view state on postback is rejected.
             this.EnableViewStateMac = true;
