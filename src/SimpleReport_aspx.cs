@@ -14,39 +14,39 @@ namespace ASP {
     [System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]
     public class SimpleReport_aspx : ASPNET.StarterKit.Reports.Simple, System.Web.SessionState.IRequiresSessionState {
         
-        private System.Web.UI.WebControls.TableItemStyle __control2;
+        private System.Web.UI.WebControls.TableItemStyle __alternatingItemStyle;
         
-        private System.Web.UI.WebControls.TableItemStyle __control5;
+        private System.Web.UI.WebControls.TableItemStyle __companyHeaderStyle;
         
-        private System.Web.UI.WebControls.TableItemStyle __control6;
+        private System.Web.UI.WebControls.TableItemStyle __companyItemStyle;
         
-        private System.Web.UI.WebControls.BoundColumn __control4;
+        private System.Web.UI.WebControls.BoundColumn __companyColumn;
         
-        private System.Web.UI.WebControls.TableItemStyle __control8;
+        private System.Web.UI.WebControls.TableItemStyle __contactHeaderStyle;
         
-        private System.Web.UI.WebControls.TableItemStyle __control9;
+        private System.Web.UI.WebControls.TableItemStyle __contactItemStyle;
         
-        private System.Web.UI.WebControls.BoundColumn __control7;
+        private System.Web.UI.WebControls.BoundColumn __contactColumn;
         
-        private System.Web.UI.WebControls.TableItemStyle __control11;
+        private System.Web.UI.WebControls.TableItemStyle __titleHeaderStyle;
         
-        private System.Web.UI.WebControls.TableItemStyle __control12;
+        private System.Web.UI.WebControls.TableItemStyle __titleItemStyle;
         
-        private System.Web.UI.WebControls.BoundColumn __control10;
+        private System.Web.UI.WebControls.BoundColumn __titleColumn;
         
-        private System.Web.UI.WebControls.TableItemStyle __control14;
+        private System.Web.UI.WebControls.TableItemStyle __telephoneHeaderStyle;
         
-        private System.Web.UI.WebControls.TableItemStyle __control15;
+        private System.Web.UI.WebControls.TableItemStyle __telephoneItemStyle;
         
-        private System.Web.UI.WebControls.BoundColumn __control13;
+        private System.Web.UI.WebControls.BoundColumn __telephoneColumn;
         
-        private System.Web.UI.WebControls.TableItemStyle __control17;
+        private System.Web.UI.WebControls.TableItemStyle __cityHeaderStyle;
         
-        private System.Web.UI.WebControls.TableItemStyle __control18;
+        private System.Web.UI.WebControls.TableItemStyle __cityItemStyle;
         
-        private System.Web.UI.WebControls.BoundColumn __control16;
+        private System.Web.UI.WebControls.BoundColumn __cityColumn;
         
-        private System.Web.UI.WebControls.DataGridColumnCollection __control3;
+        private System.Web.UI.WebControls.DataGridColumnCollection __customerGridColumns;
         
         protected System.Web.UI.HtmlControls.HtmlForm Simple;
         
@@ -134,15 +134,15 @@ namespace ASP {
             return __ctrl;
         }
         
-        private void __BuildControl__control2(System.Web.UI.WebControls.TableItemStyle __ctrl) {
+        private void __BuildControlAlternatingItemStyle(System.Web.UI.WebControls.TableItemStyle __ctrl) {
             __ctrl.CssClass = "Content";
         }
         
-        private void __BuildControl__control5(System.Web.UI.WebControls.TableItemStyle __ctrl) {
+        private void __BuildControlCompanyHeaderStyle(System.Web.UI.WebControls.TableItemStyle __ctrl) {
             __ctrl.CssClass = "CategoryHeader";
         }
         
-        private void __BuildControl__control6(System.Web.UI.WebControls.TableItemStyle __ctrl) {
+        private void __BuildControlCompanyItemStyle(System.Web.UI.WebControls.TableItemStyle __ctrl) {
             __ctrl.CssClass = "ItemStyle";
         }
         
@@ -150,127 +150,127 @@ namespace ASP {
         /// Company column: it binds CompanyName and sorts on it, with a CategoryHeader header and
         /// ItemStyle cells.
         /// </summary>
-        private void __BuildControl__control4() {
+        private void __BuildControlCompanyColumn() {
             System.Web.UI.WebControls.BoundColumn __column;
             __column = new System.Web.UI.WebControls.BoundColumn();
-            this.__control4 = __column;
+            this.__companyColumn = __column;
             __column.DataField = "CompanyName";
             __column.SortExpression = "CompanyName";
             __column.HeaderText = "Company";
-            this.__BuildControl__control5(__column.HeaderStyle);
-            this.__BuildControl__control6(__column.ItemStyle);
+            this.__BuildControlCompanyHeaderStyle(__column.HeaderStyle);
+            this.__BuildControlCompanyItemStyle(__column.ItemStyle);
         }
         
-        private void __BuildControl__control8(System.Web.UI.WebControls.TableItemStyle __ctrl) {
+        private void __BuildControlContactHeaderStyle(System.Web.UI.WebControls.TableItemStyle __ctrl) {
             __ctrl.CssClass = "CategoryHeader";
         }
         
-        private void __BuildControl__control9(System.Web.UI.WebControls.TableItemStyle __ctrl) {
+        private void __BuildControlContactItemStyle(System.Web.UI.WebControls.TableItemStyle __ctrl) {
             __ctrl.CssClass = "ItemStyle";
         }
         
         /// <summary>
         /// Contact column bound to and sorted on ContactName.
         /// </summary>
-        private void __BuildControl__control7() {
+        private void __BuildControlContactColumn() {
             System.Web.UI.WebControls.BoundColumn __column;
             __column = new System.Web.UI.WebControls.BoundColumn();
-            this.__control7 = __column;
+            this.__contactColumn = __column;
             __column.DataField = "ContactName";
             __column.SortExpression = "ContactName";
             __column.HeaderText = "Contact";
-            this.__BuildControl__control8(__column.HeaderStyle);
-            this.__BuildControl__control9(__column.ItemStyle);
+            this.__BuildControlContactHeaderStyle(__column.HeaderStyle);
+            this.__BuildControlContactItemStyle(__column.ItemStyle);
         }
         
-        private void __BuildControl__control11(System.Web.UI.WebControls.TableItemStyle __ctrl) {
+        private void __BuildControlTitleHeaderStyle(System.Web.UI.WebControls.TableItemStyle __ctrl) {
             __ctrl.CssClass = "CategoryHeader";
         }
         
-        private void __BuildControl__control12(System.Web.UI.WebControls.TableItemStyle __ctrl) {
+        private void __BuildControlTitleItemStyle(System.Web.UI.WebControls.TableItemStyle __ctrl) {
             __ctrl.CssClass = "ItemStyle";
         }
         
         /// <summary>
         /// Title column bound to and sorted on ContactTitle.
         /// </summary>
-        private void __BuildControl__control10() {
+        private void __BuildControlTitleColumn() {
             System.Web.UI.WebControls.BoundColumn __column;
             __column = new System.Web.UI.WebControls.BoundColumn();
-            this.__control10 = __column;
+            this.__titleColumn = __column;
             __column.DataField = "ContactTitle";
             __column.SortExpression = "ContactTitle";
             __column.HeaderText = "Title";
-            this.__BuildControl__control11(__column.HeaderStyle);
-            this.__BuildControl__control12(__column.ItemStyle);
+            this.__BuildControlTitleHeaderStyle(__column.HeaderStyle);
+            this.__BuildControlTitleItemStyle(__column.ItemStyle);
         }
         
-        private void __BuildControl__control14(System.Web.UI.WebControls.TableItemStyle __ctrl) {
+        private void __BuildControlTelephoneHeaderStyle(System.Web.UI.WebControls.TableItemStyle __ctrl) {
             __ctrl.CssClass = "CategoryHeader";
         }
         
-        private void __BuildControl__control15(System.Web.UI.WebControls.TableItemStyle __ctrl) {
+        private void __BuildControlTelephoneItemStyle(System.Web.UI.WebControls.TableItemStyle __ctrl) {
             __ctrl.CssClass = "ItemStyle";
         }
         
         /// <summary>
         /// Telephone column bound to and sorted on Phone.
         /// </summary>
-        private void __BuildControl__control13() {
+        private void __BuildControlTelephoneColumn() {
             System.Web.UI.WebControls.BoundColumn __column;
             __column = new System.Web.UI.WebControls.BoundColumn();
-            this.__control13 = __column;
+            this.__telephoneColumn = __column;
             __column.DataField = "Phone";
             __column.SortExpression = "Phone";
             __column.HeaderText = "Telephone";
-            this.__BuildControl__control14(__column.HeaderStyle);
-            this.__BuildControl__control15(__column.ItemStyle);
+            this.__BuildControlTelephoneHeaderStyle(__column.HeaderStyle);
+            this.__BuildControlTelephoneItemStyle(__column.ItemStyle);
         }
         
-        private void __BuildControl__control17(System.Web.UI.WebControls.TableItemStyle __ctrl) {
+        private void __BuildControlCityHeaderStyle(System.Web.UI.WebControls.TableItemStyle __ctrl) {
             __ctrl.CssClass = "CategoryHeader";
         }
         
-        private void __BuildControl__control18(System.Web.UI.WebControls.TableItemStyle __ctrl) {
+        private void __BuildControlCityItemStyle(System.Web.UI.WebControls.TableItemStyle __ctrl) {
             __ctrl.CssClass = "ItemStyle";
         }
         
         /// <summary>
         /// City column bound to and sorted on City.
         /// </summary>
-        private void __BuildControl__control16() {
+        private void __BuildControlCityColumn() {
             System.Web.UI.WebControls.BoundColumn __column;
             __column = new System.Web.UI.WebControls.BoundColumn();
-            this.__control16 = __column;
+            this.__cityColumn = __column;
             __column.DataField = "City";
             __column.SortExpression = "City";
             __column.HeaderText = "City";
-            this.__BuildControl__control17(__column.HeaderStyle);
-            this.__BuildControl__control18(__column.ItemStyle);
+            this.__BuildControlCityHeaderStyle(__column.HeaderStyle);
+            this.__BuildControlCityItemStyle(__column.ItemStyle);
         }
         
         /// <summary>
         /// Each column is built and then added in turn. Changing the order of the Add calls changes
         /// the left-to-right order of the table.
         /// </summary>
-        private void __BuildControl__control3(System.Web.UI.WebControls.DataGridColumnCollection __ctrl) {
-            this.__BuildControl__control4();
-            __ctrl.Add(this.__control4);
-            this.__BuildControl__control7();
-            __ctrl.Add(this.__control7);
-            this.__BuildControl__control10();
-            __ctrl.Add(this.__control10);
-            this.__BuildControl__control13();
-            __ctrl.Add(this.__control13);
-            this.__BuildControl__control16();
-            __ctrl.Add(this.__control16);
+        private void __BuildControlCustomerGridColumns(System.Web.UI.WebControls.DataGridColumnCollection __ctrl) {
+            this.__BuildControlCompanyColumn();
+            __ctrl.Add(this.__companyColumn);
+            this.__BuildControlContactColumn();
+            __ctrl.Add(this.__contactColumn);
+            this.__BuildControlTitleColumn();
+            __ctrl.Add(this.__titleColumn);
+            this.__BuildControlTelephoneColumn();
+            __ctrl.Add(this.__telephoneColumn);
+            this.__BuildControlCityColumn();
+            __ctrl.Add(this.__cityColumn);
         }
         
         /// <summary>
         /// The grid has paging on with 20 rows per page and sorting on. Each column's
         /// SortExpression is the same as its DataField, so a sort request names a field from the
         /// bound data. With AutoGenerateColumns off, only the five columns added in
-        /// __BuildControl__control3 appear, even if the data holds more fields.
+        /// __BuildControlCustomerGridColumns appear, even if the data holds more fields.
         /// </summary>
         private System.Web.UI.Control __BuildControlCustomerGrid() {
             System.Web.UI.WebControls.DataGrid __ctrl;
@@ -288,9 +288,9 @@ namespace ASP {
             __ctrl.CellPadding = 5;
             // Sets AlternatingItemStyle.CssClass to "Content", the same value assigned just above,
             // so removing either line leaves the other in effect.
-            this.__BuildControl__control2(__ctrl.AlternatingItemStyle);
+            this.__BuildControlAlternatingItemStyle(__ctrl.AlternatingItemStyle);
             // Adds the columns in display order: Company, Contact, Title, Telephone, City.
-            this.__BuildControl__control3(__ctrl.Columns);
+            this.__BuildControlCustomerGridColumns(__ctrl.Columns);
             return __ctrl;
         }
         
@@ -340,9 +340,9 @@ namespace ASP {
             this.__BuildControlSimple();
             global::System.Web.UI.IParserAccessor __parser = ((global::System.Web.UI.IParserAccessor)(__ctrl));
             __parser.AddParsedSubObject(this.Simple);
-            // Replaces normal child rendering with __Render__control1, which writes the
+            // Replaces normal child rendering with __RenderPage, which writes the
             // surrounding HTML and then renders the form inside the body.
-            __ctrl.SetRenderMethodDelegate(new System.Web.UI.RenderMethod(this.__Render__control1));
+            __ctrl.SetRenderMethodDelegate(new System.Web.UI.RenderMethod(this.__RenderPage));
         }
         
         /// <summary>
@@ -350,7 +350,7 @@ namespace ASP {
         /// the base class and is written as it stands, so that field decides which style sheet the
         /// report uses.
         /// </summary>
-        private void __Render__control1(System.Web.UI.HtmlTextWriter __output, System.Web.UI.Control parameterContainer) {
+        private void __RenderPage(System.Web.UI.HtmlTextWriter __output, System.Web.UI.Control parameterContainer) {
             __output.Write(@"
 <!DOCTYPE HTML PUBLIC ""-//W3C//DTD HTML 4.0 Transitional//EN"" >
 <html>
